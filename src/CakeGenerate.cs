@@ -301,6 +301,9 @@ public class CakeGenerate : MonoBehaviour
 			}
 		}		
 		
+		// The greeting belongs to the photo label, so it is written only where that label was made.
+		if (!insPhoto)
+			return;
 		if (_cake.CurrentPhotoMent != string.Empty)
 		{
 			// Walks the label prefab by child name (Object07, GameObject, Panel, Ment). Renaming

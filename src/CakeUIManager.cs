@@ -84,6 +84,8 @@ public class CakeUIManager : MonoBehaviour
 		_Cake.CurrentTopDeco = 0;
 		_Cake.CurrentRibonType = 0;
 		_Cake.CurrentPhotoPath = string.Empty;
+		_Cake.CurrentPhotoExist = false;
+		_Cake.CurrentPhotoMent = string.Empty;
 		
 		//메인 컨테이너에서 사용할 함수 초기화
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
