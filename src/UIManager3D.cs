@@ -177,7 +177,7 @@ public class UIManager3D : MonoBehaviour
 
 	/// <summary>
 	/// Toggles drawing. Entering pen mode stops cake rotation so touches paint rather than turn the
-	/// cake; leaving it sends RotateCake true but still stores false in _cakeRotate.
+	/// cake; leaving it turns rotation back on.
 	/// </summary>
 	void PenModeClicked()
 	{
@@ -216,7 +216,7 @@ public class UIManager3D : MonoBehaviour
 			_penMode = false;
 
 			pCameraContorl.SendMessage("RotateCake", true);
-			_cakeRotate = false;
+			_cakeRotate = true;
 		}
 	}
 
@@ -229,8 +229,8 @@ public class UIManager3D : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turning rotation on also leaves pen mode, since the two share touch input. The label here is
-	/// always the Korean text, whatever the system language.
+	/// Turning rotation on also leaves pen mode, since the two share touch input. The label follows
+	/// the system language, as in PenModeClicked.
 	/// </summary>
 	void CakeRotateClicked()
 	{
@@ -239,7 +239,7 @@ public class UIManager3D : MonoBehaviour
 			pCameraContorl.SendMessage("RotateCake", true);
 			_cakeRotate = true;
 			pDrawing.SendMessage("ChangePenMode", false);
-			pDrawingText.text = "그리기";
+			pDrawingText.text = Application.systemLanguage.ToString() == "Korean" ? "그리기" : "Draw";
 			_penMode = false;
 		}
 		else
