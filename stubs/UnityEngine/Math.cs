@@ -82,9 +82,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				float sx = Mathf.Clamp(2 * (w * x - y * z), -1, 1);
-				return new Vector3(Degrees(MathF.Asin(sx)),
-					Degrees(MathF.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y))),
+				float yawSin = 2 * (w * y + x * z), yawCos = 1 - 2 * (x * x + y * y);
+				return new Vector3(Degrees(MathF.Atan2(2 * (w * x - y * z), MathF.Sqrt(yawSin * yawSin + yawCos * yawCos))),
+					Degrees(MathF.Atan2(yawSin, yawCos)),
 					Degrees(MathF.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z))));
 			}
 		}
