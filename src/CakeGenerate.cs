@@ -257,7 +257,7 @@ public class CakeGenerate : MonoBehaviour
 		}
 		
 		// 사진이 PC에 있을 경우 텍스쳐 삽입
-		if (_cake.CurrentPhotoPath != string.Empty)
+		if (!string.IsNullOrEmpty(_cake.CurrentPhotoPath))
 		{	
 			StartCoroutine(GetImage(_cake.CurrentPhotoPath));
 		}
@@ -357,10 +357,14 @@ public class CakeGenerate : MonoBehaviour
 		string photoPath = "file://" + path;
 		WWW www = new WWW(photoPath);
 		yield return www;
-		GameObject go = insPhoto.transform.FindChild("Plane01").gameObject;
-		// The photo goes into the second material slot of Plane01, so that mesh needs at least two
-		// materials.
-		go.GetComponent<MeshRenderer>().materials[1].mainTexture = www.texture;
+		if (www.error == null)
+		{
+			GameObject go = insPhoto.transform.FindChild("Plane01").gameObject;
+			// The photo goes into the second material slot of Plane01, so that mesh needs at least two
+			// materials.
+			go.GetComponent<MeshRenderer>().materials[1].mainTexture = www.texture;
+		}
+		www.Dispose();
 	}
 	
 	// Update is called once per frame

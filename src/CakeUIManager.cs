@@ -523,7 +523,9 @@ public class CakeUIManager : MonoBehaviour
 		if( _Cake.CurrentShape != 0 )
 		{
 			// The photo and its shadow are spawned before the picker opens, so GetPhotoFile has a
-			// target when the image arrives.
+			// target when the image arrives. A second press replaces the ones from the first.
+			Destroy(insPhoto);
+			Destroy(insCakeShadow);
 			insPhoto = (GameObject)Instantiate(Resources.Load("Cake_Model/Cake_Item_Photo_Label")); //포토 오브젝트를 생성하고
 			SetShadow(); //그림자도 생성
 			_Cake.CurrentPhotoExist = true; //CurrentPhotoExist의 플래그는 참으로 해줌
@@ -559,12 +561,15 @@ public class CakeUIManager : MonoBehaviour
 		//Wait until www is loaded
 		yield return www;
 		
-		// The texture goes into material slot 1 of Plane01 and slot 0 is left untouched. insPhoto
-		// must still exist when the download finishes.
-		GameObject target_plane = insPhoto.transform.FindChild("Plane01").gameObject;
-		//WWW Image를 Texture로 로딩
-		target_plane.GetComponent<MeshRenderer>().materials[1].mainTexture = www.texture;
-		
+		// The texture goes into material slot 1 of Plane01 and slot 0 is left untouched. A shape
+		// change meanwhile may have destroyed insPhoto; the path stays for the finished cake.
+		if( insPhoto && www.error == null )
+		{
+			GameObject target_plane = insPhoto.transform.FindChild("Plane01").gameObject;
+			//WWW Image를 Texture로 로딩
+			target_plane.GetComponent<MeshRenderer>().materials[1].mainTexture = www.texture;
+		}
+		www.Dispose();
 	}
 	
 	//-----큰 캔들 작은 캔들 개수 추가 및 감소-----//

@@ -55,12 +55,9 @@ public class Drawing3D : MonoBehaviour
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit))
 			{
-				if(hit.collider != null)
+				if(hit.collider != null && hit.collider.gameObject.tag == "UI")
 				{
-					if(hit.collider.gameObject.tag == "UI")
-					{
-						running = false;
-					} 
+					running = false;
 				}
 				else
 				{
@@ -106,16 +103,13 @@ public class Drawing3D : MonoBehaviour
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit))
 			{
-				if(hit.collider != null)
+				if(hit.collider != null && hit.collider.gameObject.tag == "UI")
 				{
-					if(hit.collider.gameObject.tag == "UI")
-					{
-						running = false;
-					} 
+					running = false;
 				}
 				else
 				{
-					if(running && m_paintPossible)
+					if(running && m_paintPossible && pathIndex < pathPoints.Length)
 					{
 						pathPoints[pathIndex] = pen.transform.position;
 						DrawLine();
@@ -125,7 +119,7 @@ public class Drawing3D : MonoBehaviour
 			}	
 			else
 			{
-				if(running && m_paintPossible)
+				if(running && m_paintPossible && pathIndex < pathPoints.Length)
 				{
 					pathPoints[pathIndex] = pen.transform.position;
 					DrawLine();

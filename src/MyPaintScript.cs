@@ -23,7 +23,8 @@ public class MyPaintScript : MonoBehaviour
 
 	/// <summary>
 	/// When true, painting and undo stop in Update, but the overlay still moves. Nothing shown here
-	/// sets it back to false except a mouse-down in OnGUI.
+	/// sets it back to false except a mouse-up in OnGUI, so a widget's press paints nothing while
+	/// it is held.
 	/// </summary>
 	public bool m_guiIntercepted = false;
 
@@ -102,10 +103,10 @@ public class MyPaintScript : MonoBehaviour
 		brushOverlayScale.z = m_brushSize;
 		m_brushOverlay.transform.localScale = brushOverlayScale;
 
-		if(EventType.MouseDown == currentEventType)
+		if(EventType.MouseUp == currentEventType)
 		{
-			// The type was just read as MouseDown, so this branch never runs and the flag is
-			// always reset to false.
+			// The type was just read as MouseUp, so this branch never runs and the flag is reset
+			// to false when the press ends.
 			if(Event.current.type == EventType.Used)
 			{
 				m_guiIntercepted = true;
@@ -309,13 +310,12 @@ public class MyPaintScript : MonoBehaviour
 			Vector3 brushOverlayPosition = Input.mousePosition;
 			//translate to live canvas space
 			float brushLiveOpacity = m_brushOpacity * 0.01f;
-			// X stays in raw screen pixels while Y is scaled by canvas height over screen height.
-			// Example: screen height 1000, canvas height 512, mouse y 500, size 100: Y runs from
-			// about 230 to 281.
+			// X and Y are scaled by the canvas size over the screen size. Example: screen height
+			// 1000, canvas height 512, mouse y 500, size 100: Y runs from about 230 to 281.
 			float halfBrushSize = m_brushSize * 0.5f;
-			float startX = brushOverlayPosition.x - halfBrushSize;
+			float startX = ( brushOverlayPosition.x - halfBrushSize ) / Screen.width * canvasTex.width ;
 			float startY = ( brushOverlayPosition.y - halfBrushSize ) / Screen.height * canvasTex.height ;
-			float endX = brushOverlayPosition.x + halfBrushSize;
+			float endX = ( brushOverlayPosition.x + halfBrushSize ) / Screen.width * canvasTex.width ;
 			float endY = ( brushOverlayPosition.y + halfBrushSize ) / Screen.height * canvasTex.height ;
 			
 			// Clamping keeps indices inside the texture. A brush that lies wholly off one edge

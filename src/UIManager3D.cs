@@ -241,6 +241,7 @@ public class UIManager3D : MonoBehaviour
 			pDrawing.SendMessage("ChangePenMode", false);
 			pDrawingText.text = Application.systemLanguage.ToString() == "Korean" ? "그리기" : "Draw";
 			_penMode = false;
+			pUndoUI.active = false;
 		}
 		else
 		{

@@ -42,7 +42,9 @@ public class UIPopUpManager : MonoBehaviour {
 		WWW www = new WWW(loadPath);
 
 		yield return www;
-		bGTexture.mainTexture = www.texture;
+		if(www.error == null)
+			bGTexture.mainTexture = www.texture;
+		www.Dispose();
 	}
 	
 	

@@ -139,6 +139,15 @@ public class CakeMakeTests : PlayerTest
 	}
 
 	[Fact]
+	public void APhotoAddedAgainReplacesTheOldAndOneArrivingAfterAShapeChangeIsNoError()
+	{
+		Make("CakeShapeBtn1_Clicked", "PhotoAdd_Clicked", "PhotoAdd_Clicked");
+		Assert.Equal(new[] { "Cake_01", "Cake_Item_Photo_Label", "Cake_Shadow" }, Models().OrderBy(n => n));
+		string[] printed = Run("send CakeManager CakeShapeBtn2_Clicked", "send CakeManager GetPhotoImage /tmp/cake-test-photo.png");
+		Assert.DoesNotContain(printed, l => l.Contains("Exception"));
+	}
+
+	[Fact]
 	public void ConfirmFinishesTheCakeAndCakeMainBuildsIt()
 	{
 		Make("CakeShapeBtn1_Clicked", "CakeCreamBtn3_Clicked", "CakeBottomDecoBtn2_Clicked", "CakeTopDecoBtn3_Clicked", "CakeRibonBtn1_Clicked", "PhotoAdd_Clicked", "GetMent Hello", "LittleCandleRightClicked", "LittleCandleRightClicked", "GenerateCandle");

@@ -74,6 +74,15 @@ public class DecorateTests : PlayerTest
 	}
 
 	[Fact]
+	public void AStrokeOverAColliderNotTaggedUIDraws()
+	{
+		Run("load CakeMain", "send UIManager PenModeClicked");
+		GameObject.Find("Cake").AddComponent<Collider>().size = new Vector3(200, 200, 1);
+		Stroke(400, 240);
+		Assert.Equal(3, Lines().Single().drawn.Length);
+	}
+
+	[Fact]
 	public void DrawingAndRotationSwitchEachOtherOff()
 	{
 		Run("load CakeMain");

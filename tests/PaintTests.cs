@@ -117,10 +117,19 @@ public class PaintTests : PlayerTest
 	public void APenTypePressStopsPaintingUntilTheNextPress()
 	{
 		Run("load Paint", "send PenType OnPress");
-		Stroke(400, 240);
+		Stroke(400, 240, 3);
 		AssertColor(new Color(0, 0, 0, 0), Pixel(400, 256));
 		Stroke(400, 240);
 		AssertColor(new Color(0, 0, 0, 1), Pixel(400, 256));
+	}
+
+	[Fact]
+	public void TheBrushLandsWhereTheScreenPointLiesOnTheCanvas()
+	{
+		Run("load Paint", "screen 400 480");
+		Stroke(200, 240);
+		AssertColor(new Color(0, 0, 0, 1), Pixel(400, 256));
+		AssertColor(new Color(0, 0, 0, 0), Pixel(200, 256));
 	}
 
 	[Fact]

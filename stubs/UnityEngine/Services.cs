@@ -87,7 +87,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum EventType { MouseDown, Repaint, Used }
+	public enum EventType { MouseDown, MouseUp, Repaint, Used }
 
 	public class Event
 	{
