@@ -581,8 +581,7 @@ public class CakeUIManager : MonoBehaviour
 		if( _Cake.currentCandleBig > 0 )
 		{
 			_Cake.currentCandleBig--;
-			UILabel temp_Label = label_BigCandle.GetComponent<UILabel>();
-			temp_Label.text = _Cake.currentCandleBig.ToString();
+			label_BigCandle.GetComponent<UILabel>().text = _Cake.currentCandleBig.ToString();
 		}
 	}
 	
@@ -591,8 +590,7 @@ public class CakeUIManager : MonoBehaviour
 		if( _Cake.currentCandleBig < 9 )
 		{
 			_Cake.currentCandleBig++;
-			UILabel temp_Label = label_BigCandle.GetComponent<UILabel>();
-			temp_Label.text = _Cake.currentCandleBig.ToString();
+			label_BigCandle.GetComponent<UILabel>().text = _Cake.currentCandleBig.ToString();
 		}
 	}
 	
@@ -601,8 +599,7 @@ public class CakeUIManager : MonoBehaviour
 		if( _Cake.currentCandleLittle > 0 )
 		{
 			_Cake.currentCandleLittle--;
-			UILabel temp_Label = label_LittleCandle.GetComponent<UILabel>();
-			temp_Label.text = _Cake.currentCandleLittle.ToString();
+			label_LittleCandle.GetComponent<UILabel>().text = _Cake.currentCandleLittle.ToString();
 		}
 	}
 	
@@ -611,8 +608,7 @@ public class CakeUIManager : MonoBehaviour
 		if( _Cake.currentCandleLittle < 9 )
 		{
 			_Cake.currentCandleLittle++;
-			UILabel temp_Label = label_LittleCandle.GetComponent<UILabel>();
-			temp_Label.text = _Cake.currentCandleLittle.ToString();
+			label_LittleCandle.GetComponent<UILabel>().text = _Cake.currentCandleLittle.ToString();
 		}
 	}
 	
@@ -630,28 +626,25 @@ public class CakeUIManager : MonoBehaviour
 		Debug.Log (_Cake.currentCandleBig);
 		Debug.Log (_Cake.currentCandleLittle);
 		
-		int tempB = _Cake.currentCandleBig;
-		int tempL = _Cake.currentCandleLittle;
-		
-		for( int i = 0; i < tempB; i++ )
+		for( int i = 0; i < _Cake.currentCandleBig; i++ )
 		{
 			insCakeBCandle[i] = (GameObject)Instantiate(Resources.Load("Cake_Model/Cake_Big_Candle"));		
-			// Despite their names, these values become x and z. Big candles fall between about
-			// -18.03 and -2.75 on x and -31.85 and -4.5 on z, all at y 26.5.
-			float radius = UnityEngine.Random.Range(-2.75f, -18.03f);
-			float height = UnityEngine.Random.Range(-31.85f, -4.5f);
-			insCakeBCandle[i].transform.position = new Vector3(radius, 26.5f, height);
+			// Big candles fall between about -18.03 and -2.75 on x and -31.85 and -4.5 on z, all
+			// at y 26.5.
+			float x = UnityEngine.Random.Range(-2.75f, -18.03f);
+			float z = UnityEngine.Random.Range(-31.85f, -4.5f);
+			insCakeBCandle[i].transform.position = new Vector3(x, 26.5f, z);
 			// The _Cake position arrays need room for indices up to 8.
 			_Cake.CurrentBigCandlePos[i] = insCakeBCandle[i].transform.position;
 		}
-		for( int i = 0; i < tempL; i++ )
+		for( int i = 0; i < _Cake.currentCandleLittle; i++ )
 		{
 			insCakeLCandle[i] = (GameObject)Instantiate(Resources.Load("Cake_Model/Cake_Little_Candle"));	
 			// Little candles use a separate band, x about -29.32 to -19.68 and z -26.08 to 0, at
 			// the same height.
-			float radius = UnityEngine.Random.Range(-19.68f, -29.32f);
-			float height = UnityEngine.Random.Range(-26.08f, -0f);
-			insCakeLCandle[i].transform.position = new Vector3(radius, 26.5f, height);
+			float x = UnityEngine.Random.Range(-19.68f, -29.32f);
+			float z = UnityEngine.Random.Range(-26.08f, -0f);
+			insCakeLCandle[i].transform.position = new Vector3(x, 26.5f, z);
 			_Cake.CurrentLittleCandlePos[i] = insCakeLCandle[i].transform.position;
 		}
 	}
