@@ -1,4 +1,4 @@
-// Jobs 1 to 9: making the cake (CakeMake, CakeUIManager) and the finished cake (CakeMain,
+// Tests of making the cake (CakeMake, CakeUIManager) and the finished cake (CakeMain,
 // CakeGenerate).
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 10 to 21: decorating the finished cake in CakeMain (UIManager3D and the scripts it drives).
+// Tests of decorating the finished cake in CakeMain (UIManager3D and the scripts it drives).
 using System.Globalization;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 22 to 25: painting (MyPaintScript and its buttons) and iTween's samples.
+// Tests of painting (MyPaintScript and its buttons) and iTween's samples.
 using System.Linq;
 using UnityEngine;
 using Xunit;
